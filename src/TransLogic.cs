@@ -183,7 +183,7 @@ namespace ScribeMagic
                             return Drow[j][1].ToString();
                         }
                     }
-                    return Drow[0][1].ToString();
+                    return TransSource; //No flagged entry matched exactly.
                 }
                 else
                 {
@@ -209,7 +209,7 @@ namespace ScribeMagic
                             return Drow[j][0].ToString();
                         }
                     }
-                    return Drow[0][0].ToString();
+                    return TransSource; //No flagged entry matched exactly.
                 }
                 else
                 {
