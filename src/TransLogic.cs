@@ -25,15 +25,13 @@ namespace ScribeMagic
 
             foreach (string TempQWord in TransList)
             {
-                TempString = TempQWord.Replace("'", "`"); //Prevents apostrophes from breaking the queries.
+                TempString = TempQWord; //Apostrophes are escaped in the queries, so words keep them.
                 if (TempQWord.Length == 0)
                 {
                     RetString += " "; //Extra space!
                 }
                 else if (TempQWord.StartsWith("{")) //Don't translate this.
                 {
-                    // Braced words keep their original apostrophes, because they skip the backtick
-                    // replacement.
                     RetString += TempQWord.Remove(0, 1) + " "; //Strip off the bracket.
                 }
                 else

@@ -40,8 +40,8 @@ namespace ScribeMagic.Tests
         [Fact]
         public void LineKeepsSpacesAndBracesAndTakesLongestPrefix()
         {
-            string Words = "sun\tsol\nsunday\tdomingo\nday\tdia\n";
-            Assert.Equal("domingos  {sun sun xyz", Translate(Words, true, "sundays  {{sun {sun xyz"));
+            string Words = "sun\tsol\nsunday\tdomingo\nday\tdia\ndon't\tno\n";
+            Assert.Equal("domingos  {sun sun xyz no can't", Translate(Words, true, "sundays  {{sun {sun xyz don't can't"));
         }
 
         [Fact]
