@@ -21,11 +21,9 @@ namespace ScribeMagic
             // become extra spaces below.
             string[] TransList = TransSource.Split(null);
             string RetString = "";
-            string TempString;
 
             foreach (string TempQWord in TransList)
             {
-                TempString = TempQWord; //Apostrophes are escaped in the queries, so words keep them.
                 if (TempQWord.Length == 0)
                 {
                     RetString += " "; //Extra space!
@@ -36,7 +34,7 @@ namespace ScribeMagic
                 }
                 else
                 {
-                    RetString += TransWord(TempString) + " ";
+                    RetString += TransWord(TempQWord) + " ";
                 }
             }
             // Drops the separator left after the last word, along with any trailing extra spaces.
@@ -50,8 +48,7 @@ namespace ScribeMagic
             string[] BitsOfWord;
             string TempString;
 
-            int WordLength = TransSource.Length;
-            switch (WordLength)
+            switch (TransSource.Length)
             {
                 case 0:
                     RetWord = TransSource;
