@@ -5,12 +5,12 @@ namespace ScribeMagic
 {
     public class TransLogic
     {
-        private LanguageTable EmTbl;
+        private LanguageTable WordTable;
         private bool TrDir;
 
         public TransLogic(LanguageTable Tbl, bool Dir)
         {
-            EmTbl = Tbl;
+            WordTable = Tbl;
             TrDir = Dir;
         }
 
@@ -159,7 +159,7 @@ namespace ScribeMagic
                 // Single quotes are doubled so they stay inside the filter string literal. Row
                 // filters compare without regard to case unless the table says otherwise, so the
                 // exact-match check below is what enforces case.
-                System.Data.DataRow[] Drow = EmTbl.Rows.Select("LeftLanguage = '" + TransSource.Replace("'", "''") + "'");
+                System.Data.DataRow[] Drow = WordTable.Rows.Select("LeftLanguage = '" + TransSource.Replace("'", "''") + "'");
                 if (Drow.Length > 0)
                 {
                     for (int j = 0; j < Drow.Length; j++)
@@ -187,7 +187,7 @@ namespace ScribeMagic
             }
             else //Reverse translation, right to left
             {
-                System.Data.DataRow[] Drow = EmTbl.Rows.Select("RightLanguage = '" + TransSource.Replace("'", "''") + "'");
+                System.Data.DataRow[] Drow = WordTable.Rows.Select("RightLanguage = '" + TransSource.Replace("'", "''") + "'");
                 if (Drow.Length > 0)
                 {
                     for (int j = 0; j < Drow.Length; j++)
